@@ -24,7 +24,7 @@ public class BallCollider : MonoBehaviour
     public void init()
     {
         colliders = new Dictionary<string, bool>();
-        // Takes the next shared static number; the shown code never resets it.
+        // Takes the next shared static number; WorldBehaviour resets it when the level starts.
         ballNumber = OBSTACLE_NUMBER++;
     }
 

@@ -92,6 +92,7 @@ public class BillingManager
 		}
 	}
 	public void buyCharacter(){
+		BuyProduct(m_products[1]);
 	}
 	public string getCharacterPrice(){
 		return m_products[1].LocalizedPrice;

@@ -77,6 +77,11 @@ public class FinalView : MonoBehaviour
         BroadcastMessage("showMiddleButton");
     }
 
+    private void finishShowButtons()
+    {
+        onCompleteShowMiddle();
+    }
+
     private void onCompleteShowMiddle()
     {
         hideBottomButtons();

@@ -65,6 +65,18 @@ public class GiftButton : MonoBehaviour {
 		SoundManager.PlaySound (SoundManager.GameAudio.viezd_sredney_knopki);
 	}
 
+	void showMiddleButton(){
+		show ();
+	}
+
+	void hideMiddleButton(){
+		gameObject.SetActive (false);
+	}
+
+	void hidePrizeButton(){
+		hideMiddleButton ();
+	}
+
 	private void finishMove(){
 		// Without a gift, control passes upward so the next buttons can appear.
 		if (PrizeManager.Instance.prize.giftEnable) {

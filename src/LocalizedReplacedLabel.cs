@@ -7,6 +7,7 @@ public class LocalizedReplacedLabel : LocalizedLabel {
 	public Transform chineseReplacedText;
 
 	public void replace (string oldValue, string newValue) {
-		
+		TMPro.TextMeshPro label = GetComponent<TMPro.TextMeshPro> ();
+		label.text = label.text.Replace (oldValue, newValue);
 	}
 }

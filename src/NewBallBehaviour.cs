@@ -14,6 +14,10 @@ public class NewBallBehaviour : MonoBehaviour {
 		ball.transform.Rotate (0, +0.4f, 0);
 	}
  
+	void showBallAnimation(int newBall) {
+		show (newBall);
+	}
+
 	public void show(int newBall) {
 		gameObject.SetActive (true);
 		ball.GetComponent<MeshRenderer> ().material = WorldBehaviour.Instance.getSkin (newBall).material;

@@ -78,7 +78,7 @@ public class NewBallsView: MonoBehaviour {
 
 	void onBallStop(){
 		obj [newBall].GetComponent<CharacterView> ().hideBall ();
-		SendMessageUpwards ("showBallAnimation");
+		SendMessageUpwards ("showBallAnimation", newBall);
 	}
 
 }

@@ -210,6 +210,8 @@ public class ScreenManager : MonoBehaviour {
 	}
 	
 	public static void loadScene(string name) {
+		prevScene = UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+		UnityEngine.SceneManagement.SceneManager.LoadScene(name);
 	}
 	
 	public static void loadPrevScene() {

@@ -12,6 +12,7 @@ public class Settings : MonoBehaviour{
 		Application.OpenURL ("market://details?id=com.example.trio");
 	}
 	void buyNoads () {
+		GameModel.GetInstance ().billingManager.buyNoads ();
 	}
 
 	void openTwitter () {

@@ -1,0 +1,4 @@
+public class Tutorial {
+	public const string READ = "read";
+	public static string State;
+}
