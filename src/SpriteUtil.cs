@@ -30,8 +30,11 @@ public class SpriteUtil {
 		t.GetComponent<TMPro.TextMeshPro> ().text = s;
 	}
 
+	// Switches every button on screen on or off.
 	public static void enableUI(bool b){
-		tk2dUIManager.InputEnabled = b;
+		foreach (tk2dButton button in Object.FindObjectsOfType<tk2dButton> ()) {
+			button.enabled = b;
+		}
 	}
 
 	public static void disableUIForSec(){

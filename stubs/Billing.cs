@@ -37,8 +37,11 @@ namespace VoxelBusters.NativePlugins
         public static event TransactionCompletion DidReceiveTransactionInfoEvent;
         private static readonly HashSet<string> paid = new HashSet<string>();
 
-        // For a test's own call only: marks a product as paid.
-        public static void MarkPaid(string productId) { paid.Add(productId); }
+        // For a test's own call only: marks a product as paid, or not.
+        public static void SetPaid(string productId, bool isPaid)
+        {
+            if (isPaid) { paid.Add(productId); } else { paid.Remove(productId); }
+        }
 
         public void RequestForBillingProducts(BillingProduct[] products)
         {

@@ -130,6 +130,8 @@ public static class LeanTween
     // The hidden object whose Update runs every tween once a frame.
     private class LeanTweenTicker : MonoBehaviour
     {
+        private void OnDestroy() { tweens.Clear(); }
+
         private void Update()
         {
             foreach (LTDescr d in tweens.ToList()) { if (!d.done) { d.Tick(); } }
@@ -175,6 +177,11 @@ public static class LeanTween
     }
 
     public static bool removeListener(int id, Action<LTEvent> callback) { return listeners.ContainsKey(id) && listeners[id].Remove(callback); }
+
+    internal static void DropDestroyedListeners()
+    {
+        foreach (var list in listeners.Values) { list.RemoveAll(c => c.Target is UnityEngine.Object o && !o); }
+    }
 
     public static void dispatchEvent(int id) { dispatchEvent(id, null); }
 

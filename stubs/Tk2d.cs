@@ -69,12 +69,6 @@ public class tk2dTextMesh : MonoBehaviour
     public Color color = Color.white;
 }
 
-// All button input, on or off.
-public static class tk2dUIManager
-{
-    public static bool InputEnabled = true;
-}
-
 public class tk2dButton : MonoBehaviour
 {
     public delegate void ButtonHandlerDelegate(tk2dButton source);
@@ -82,10 +76,11 @@ public class tk2dButton : MonoBehaviour
     public string messageName = string.Empty;
     public event ButtonHandlerDelegate ButtonPressedEvent;
 
-    // The host's tap: ignored while the button is off, hidden or input is switched off.
+    // The host's tap: ignored while the button is off or hidden, or its collider is off.
     public bool Tap()
     {
-        if (!enabled || !gameObject.activeInHierarchy || !tk2dUIManager.InputEnabled) { return false; }
+        Collider hit = GetComponent<Collider>();
+        if (!enabled || !gameObject.activeInHierarchy || (hit != null && !hit.enabled)) { return false; }
         ButtonPressedEvent?.Invoke(this);
         if (targetObject != null && messageName != string.Empty) { targetObject.SendMessage(messageName); }
         return true;

@@ -31,6 +31,14 @@ namespace UnityEngine
             else if (o != null) { o.destroyed = true; }
         }
 
+        // Every active component of that type in the scene.
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var found = new List<T>();
+            foreach (GameObject root in Host.roots.ToList()) { Host.Walk(root, false, go => found.AddRange(go.components.OfType<T>())); }
+            return found.ToArray();
+        }
+
         public static void DontDestroyOnLoad(Object o)
         {
             GameObject go = o is Component c ? c.gameObject : o as GameObject;
@@ -266,6 +274,16 @@ namespace UnityEngine
                 foreach (GameObject go in roots.Where(r => !kept.Contains(r)).ToList()) { DestroyObject(go); }
                 Load(scene, Loaders[scene]);
             }
+        }
+
+        // Quits the app: every object is destroyed and all queued work dropped, so the next Load starts afresh.
+        public static void Reset()
+        {
+            foreach (GameObject go in roots.ToList()) { DestroyObject(go); }
+            later.Clear();
+            pendingScene = null;
+            Log.Clear();
+            LeanTween.DropDestroyedListeners();
         }
 
         public static void Run(float seconds, float step = 1f / 30f)
