@@ -113,7 +113,6 @@ public class GameScene
         notch.AddComponent<Aligner>().topCenter = true;
         notch.GetComponent<Aligner>().enabled = false;
         notch.AddComponent<IphoneXLayer>();
-        Obj("lblBestLine", gui).AddComponent<TextMeshPro>().gameObject.AddComponent<LocalizedReplacedLabel>().key = "best";
 
         BuildStartMenu(manager, click);
         BuildWorld();
@@ -342,6 +341,7 @@ public class GameScene
         DailyBonusBehaviour bonus = daily.AddComponent<DailyBonusBehaviour>();
         manager.dailybonus_popup = bonus;
         bonus.newballPopup = newBallPopup.GetComponent<NewBallPopup>();
+        Label("lblDailyTitle", daily).gameObject.AddComponent<LocalizedReplacedLabel>().key = "daily_bonus";
         bonus.bonuses = Obj("bonuses", daily);
         for (int i = 0; i < 7; i++)
         {

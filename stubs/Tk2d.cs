@@ -76,11 +76,12 @@ public class tk2dButton : MonoBehaviour
     public string messageName = string.Empty;
     public event ButtonHandlerDelegate ButtonPressedEvent;
 
-    // The host's tap: ignored while the button is off or hidden, or its collider is off.
+    // The host's tap: ignored while the button is off, hidden, scaled to nothing, or its collider is off.
     public bool Tap()
     {
         Collider hit = GetComponent<Collider>();
-        if (!enabled || !gameObject.activeInHierarchy || (hit != null && !hit.enabled)) { return false; }
+        Vector3 size = transform.lossyScale;
+        if (!enabled || !gameObject.activeInHierarchy || size.x == 0 || size.y == 0 || (hit != null && !hit.enabled)) { return false; }
         ButtonPressedEvent?.Invoke(this);
         if (targetObject != null && messageName != string.Empty) { targetObject.SendMessage(messageName); }
         return true;

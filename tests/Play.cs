@@ -12,10 +12,10 @@ public static class Play
     public static readonly string Today = System.DateTime.Today.ToString("yyyy-MM-dd");
 
     // A returning player: tutorial done, bonus taken today, a few games played, no gift due.
-    public static GameScene Returning(int coins = 0, int games = 3)
+    public static GameScene Returning(int coins = 0, int games = 3, bool gift = false)
     {
         return Start(("tutorial", 1), ("daily_date", Today), ("playing_game", games), ("coins", coins),
-            ("next_gift", System.DateTime.UtcNow.AddHours(1).ToString("o")));
+            ("next_gift", System.DateTime.UtcNow.AddHours(gift ? -1 : 1).ToString("o")));
     }
 
     public static GameScene Start(params (string key, object value)[] saved)
@@ -36,6 +36,17 @@ public static class Play
     public static string Do(params string[] commands) { return string.Join("\n", commands.Select(Program.Command)); }
 
     public static void Wait(float seconds) { Host.Run(seconds, Program.FRAME); }
+
+    // On the final view: opens the gift, lets the wheel stop and claims the prize; gives the coins won.
+    public static int ClaimPrize(string button = "gift")
+    {
+        Do("tap " + button);
+        Wait(13);
+        int won = PrizeManager.Instance.prize.getReward();
+        Do("tap btnPrize");
+        Wait(5);
+        return won;
+    }
 
     public static GameObject Find(string name)
     {
