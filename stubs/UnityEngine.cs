@@ -261,8 +261,10 @@ namespace UnityEngine
             foreach (Action a in now) { a(); }
             var live = new List<MonoBehaviour>();
             foreach (GameObject root in roots.ToList()) { Walk(root, false, go => live.AddRange(go.components.OfType<MonoBehaviour>())); }
-            foreach (MonoBehaviour mb in live)
+            // Start runs from the last loaded object back to the first, so children start before their parents.
+            for (int i = live.Count - 1; i >= 0; i--)
             {
+                MonoBehaviour mb = live[i];
                 if (!mb.started && Runs(mb)) { mb.started = true; Call(mb, "Start"); }
             }
             foreach (MonoBehaviour mb in live) { if (mb.started && Runs(mb)) { Call(mb, "Update"); } }

@@ -53,7 +53,7 @@ public class FlowTests
     {
         GameScene first = Play.Returning(games: 0);
         HZIncentivizedAd.Ready = false;
-        Play.Lose(1);
+        Play.Lose(3);
         Assert.Equal(1f, Play.Find("gift").transform.localScale.y, 2);
         Assert.Equal(-1.79f, Play.Find("btnShare").transform.localPosition.y, 2);
         Assert.True(Play.Open("btnRestart"));
