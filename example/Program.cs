@@ -53,16 +53,8 @@ public static class Program
 
     private static IEnumerable<GameObject> Active()
     {
-        var all = new List<GameObject>();
-        foreach (GameObject root in new[] { GameScene.Current.camera, GameScene.Current.gui, GameScene.Current.world }) { Collect(root, all); }
-        return all;
-    }
-
-    private static void Collect(GameObject go, List<GameObject> all)
-    {
-        if (!go.activeInHierarchy) { return; }
-        all.Add(go);
-        for (int i = 0; i < go.transform.childCount; i++) { Collect(go.transform.GetChild(i).gameObject, all); }
+        GameScene scene = GameScene.Current;
+        return new[] { scene.camera, scene.gui, scene.world }.SelectMany(root => root.GetComponentsInChildren<Transform>()).Select(t => t.gameObject);
     }
 
     // Taps every button on the first active object of that name, then runs one frame.

@@ -24,13 +24,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Host.Clone(original); }
 
-        public static void Destroy(Object o)
-        {
-            if (o is Component c && !(o is Transform)) { Host.DestroyComponent(c); }
-            else if (o is GameObject || o is Transform) { Host.DestroyObject(o is Transform t ? t.gameObject : (GameObject)o); }
-            else if (o != null) { o.destroyed = true; }
-        }
-
         // Every active component of that type in the scene.
         public static T[] FindObjectsOfType<T>() where T : Object
         {
@@ -180,8 +173,6 @@ namespace UnityEngine
         }
 
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int i) { return children[i]; }
         public Transform Find(string childName) { return children.FirstOrDefault(c => c.name == childName); }
 
         public Vector3 position
@@ -254,8 +245,6 @@ namespace UnityEngine
             Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.realtimeSinceStartup += seconds;
-            Time.time += Time.deltaTime;
-            Time.frameCount++;
             var now = later.ToList();
             later.Clear();
             foreach (Action a in now) { a(); }
@@ -339,17 +328,6 @@ namespace UnityEngine
             if (go.transform.parent != null) { go.transform.parent.children.Remove(go.transform); }
             roots.Remove(go);
             kept.Remove(go);
-        }
-
-        internal static void DestroyComponent(Component c)
-        {
-            if (c is MonoBehaviour mb && mb.awoken)
-            {
-                if (mb.enabled && c.gameObject.activeInHierarchy) { Call(mb, "OnDisable"); }
-                Call(mb, "OnDestroy");
-            }
-            c.destroyed = true;
-            c.gameObject.components.Remove(c);
         }
 
         private static MethodInfo[] Find(Type type, string method)

@@ -9,7 +9,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Host.Print(message + string.Empty); }
-        public static void LogWarning(object message) { Host.Print("Warning: " + message); }
         public static void LogError(object message) { Host.Print("Error: " + message); }
     }
 
@@ -67,7 +66,6 @@ namespace UnityEngine
             }
         }
 
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out string v) ? int.Parse(v) : defaultValue; }
         public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out string v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { SetString(key, value.ToString()); }

@@ -78,7 +78,6 @@ namespace UnityEngine
         public static float Abs(float v) { return Math.Abs(v); }
         public static float Sin(float v) { return (float)Math.Sin(v); }
         public static float Cos(float v) { return (float)Math.Cos(v); }
-        public static float Sqrt(float v) { return (float)Math.Sqrt(v); }
         public static float Pow(float v, float p) { return (float)Math.Pow(v, p); }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
         public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
@@ -98,9 +97,8 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float deltaTime, unscaledDeltaTime, realtimeSinceStartup, time;
+        public static float deltaTime, unscaledDeltaTime, realtimeSinceStartup;
         public static float timeScale = 1f;
-        public static int frameCount;
     }
 
     public static class Screen
@@ -127,10 +125,8 @@ namespace UnityEngine
         public static bool mouseDown, mouseHeld, mouseUp;
         public static KeyCode? keyDown;
         public static bool GetKeyDown(KeyCode key) { return keyDown == key; }
-        public static int touchCount { get { return touches.Length; } }
         public static Touch GetTouch(int i) { return touches[i]; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
-        public static bool GetMouseButton(int button) { return button == 0 && (mouseHeld || mouseDown); }
         public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
 
         internal static void EndFrame()
