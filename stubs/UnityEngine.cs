@@ -248,10 +248,9 @@ namespace UnityEngine
             var now = later.ToList();
             later.Clear();
             foreach (Action a in now) { a(); }
-            var live = new List<MonoBehaviour>();
-            foreach (GameObject root in roots.ToList()) { Walk(root, false, go => live.AddRange(go.components.OfType<MonoBehaviour>())); }
+            MonoBehaviour[] live = Object.FindObjectsOfType<MonoBehaviour>();
             // Start runs from the last loaded object back to the first, so children start before their parents.
-            for (int i = live.Count - 1; i >= 0; i--)
+            for (int i = live.Length - 1; i >= 0; i--)
             {
                 MonoBehaviour mb = live[i];
                 if (!mb.started && Runs(mb)) { mb.started = true; Call(mb, "Start"); }

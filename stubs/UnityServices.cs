@@ -92,18 +92,7 @@ namespace UnityEngine
     {
         public float orthographicSize = 5f;
 
-        public static Camera main
-        {
-            get
-            {
-                Camera found = null;
-                foreach (GameObject root in Host.roots.ToList())
-                {
-                    Host.Walk(root, false, go => { if (found == null) { found = go.GetComponent<Camera>(); } });
-                }
-                return found;
-            }
-        }
+        public static Camera main { get { return FindObjectsOfType<Camera>().FirstOrDefault(); } }
 
         // Orthographic projection: the screen spans twice the size in height, and as wide as the aspect gives.
         public Vector3 ScreenToWorldPoint(Vector3 p)
@@ -139,13 +128,8 @@ namespace UnityEngine
         public static Collider2D[] OverlapAreaAll(Vector2 a, Vector2 b)
         {
             float minX = Math.Min(a.x, b.x), maxX = Math.Max(a.x, b.x), minY = Math.Min(a.y, b.y), maxY = Math.Max(a.y, b.y);
-            var found = new List<Collider2D>();
-            foreach (GameObject root in Host.roots.ToList())
-            {
-                Host.Walk(root, false, go => found.AddRange(go.components.OfType<Collider2D>().Where(c => c.enabled
-                    && c.bounds.min.x <= maxX && c.bounds.max.x >= minX && c.bounds.min.y <= maxY && c.bounds.max.y >= minY)));
-            }
-            return found.ToArray();
+            return Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled
+                && c.bounds.min.x <= maxX && c.bounds.max.x >= minX && c.bounds.min.y <= maxY && c.bounds.max.y >= minY).ToArray();
         }
     }
 
