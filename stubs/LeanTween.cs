@@ -47,7 +47,7 @@ public class LTDescr
     // One step: waits out the delay, reads the start value, applies the eased value and ends, loops or turns back.
     internal void Tick()
     {
-        if (trans != null && !trans) { done = true; return; }
+        if (!ReferenceEquals(trans, null) && !trans) { done = true; return; }
         float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
         if (delay > 0)
         {
@@ -147,7 +147,7 @@ public static class LeanTween
             ticker.AddComponent<LeanTweenTicker>();
             UnityEngine.Object.DontDestroyOnLoad(ticker);
         }
-        var d = new LTDescr { type = type, trans = go != null ? go.transform : null, to = to, time = time };
+        var d = new LTDescr { type = type, trans = ReferenceEquals(go, null) ? null : go.transform, to = to, time = time };
         tweens.Add(d);
         return d;
     }
@@ -168,7 +168,7 @@ public static class LeanTween
     }
     public static LTDescr delayedCall(float delay, Action callback) { return Add(null, TweenAction.CALLBACK, Vector3.zero, delay).setOnComplete(callback); }
 
-    public static void cancel(GameObject go) { tweens.RemoveAll(d => d.trans == go.transform); }
+    public static void cancel(GameObject go) { tweens.RemoveAll(d => ReferenceEquals(d.trans, go.transform)); }
 
     public static void addListener(int id, Action<LTEvent> callback)
     {

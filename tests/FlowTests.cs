@@ -80,6 +80,21 @@ public class FlowTests
     }
 
     [Fact]
+    public void RestartAfterTheFinalScreenPlaysASecondGame()
+    {
+        Play.Returning(games: 0, gift: true);
+        HZIncentivizedAd.Ready = false;
+        Play.Lose(1);
+        Play.ClaimPrize();
+        Play.Do("tap btnRestart");
+        Play.Wait(3);
+        Play.Do("tap btnStart");
+        Play.Wait(1);
+        Assert.Equal("through ring0", Play.Do("ring"));
+        Assert.Equal(1, GameModel.GetInstance().Score);
+    }
+
+    [Fact]
     public void NewPrizeForAVideoSpinsAgain()
     {
         Play.Returning(games: 0, gift: true);
