@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Lets the Android back key press the button on this object; while disabled neither the key nor a tap works.
+/// Lets the Android back key press the button on this object while it is not disabled and the button is on.
 /// </summary>
 public class AndroidBackButton : MonoBehaviour {
 
@@ -9,8 +9,7 @@ public class AndroidBackButton : MonoBehaviour {
 
 	void Update () {
 		tk2dButton button = GetComponent<tk2dButton> ();
-		button.enabled = !disabled;
-		if (!disabled && Input.GetKeyDown (KeyCode.Escape)) {
+		if (!disabled && button.enabled && Input.GetKeyDown (KeyCode.Escape)) {
 			button.targetObject.SendMessage (button.messageName);
 		}
 	}
