@@ -33,6 +33,9 @@ public class Player : MonoBehaviour {
 			return;
 		}
 		enabled = false;
+		if (PrefsManager.getVibro () == 1) {
+			Handheld.Vibrate ();
+		}
 		GUIManager.Instance.showContinue ();
 	}
 
