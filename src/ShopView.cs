@@ -16,6 +16,7 @@ public class ShopView : MonoBehaviour {
 		}
 		for (int i = 0; i < videoButtons.Length; i++) {
 			videoButtons [i].init (WorldBehaviour.Instance.getSkin (VIDEO_SKINS [i]));
+			videoButtons [i].gameObject.SetActive (!PrefsManager.isCharOpen (VIDEO_SKINS [i]));
 		}
 	}
 
