@@ -35,8 +35,8 @@ public class ColorAnimation : MonoBehaviour {
 			c1 = c2;
 			colorPos ++;
 			if(colorPos + 1 >= color.Length) {
-				colorPos = 0;
-				c2 = color[colorPos];
+				colorPos = -1;
+				c2 = color[0];
 			} else {
 				c2 = color[colorPos + 1];
 			}
