@@ -122,7 +122,7 @@ namespace UnityEngine
     {
         public static Touch[] touches = new Touch[0];
         public static Vector3 mousePosition;
-        public static bool mouseDown, mouseHeld, mouseUp;
+        public static bool mouseDown, mouseUp;
         public static KeyCode? keyDown;
         public static bool GetKeyDown(KeyCode key) { return keyDown == key; }
         public static Touch GetTouch(int i) { return touches[i]; }
@@ -131,8 +131,6 @@ namespace UnityEngine
 
         internal static void EndFrame()
         {
-            mouseHeld = mouseHeld || mouseDown;
-            mouseHeld = mouseHeld && !mouseUp;
             mouseDown = mouseUp = false;
             keyDown = null;
         }
