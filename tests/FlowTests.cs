@@ -200,6 +200,10 @@ public class FlowTests
         Assert.Equal("5", Play.Find("video11").transform.Find("count").GetComponent<TMPro.TextMeshPro>().text);
         Play.Wait(3);
         Assert.False(Play.Open("noAdsMessage"));
+        Play.Start(("card5", 0), ("char5", 1), ("card11", 3));
+        Play.Do("tap btnShop");
+        Assert.False(Play.Open("video5"));
+        Assert.Equal("3", Play.Find("video11").transform.Find("count").GetComponent<TMPro.TextMeshPro>().text);
     }
 
     [Fact]
@@ -236,8 +240,11 @@ public class FlowTests
     public void SettingsSwitchSoundVibrationAndOpenLinks()
     {
         Play.Returning();
-        Play.Do("tap btnStart");
+        Play.Do("tap btnVibro", "tap btnStart");
         Assert.True(Play.Logged("[sound] click"));
+        Play.Wait(1);
+        Play.Do("crash");
+        Assert.False(Play.Logged("[vibrate]"));
         Play.Returning();
         Play.Do("tap btnSound", "tap btnVibro", "tap btnStore", "tap btnTwitter");
         Assert.Equal(0, PrefsManager.getSound());
@@ -249,6 +256,9 @@ public class FlowTests
         Play.Do("tap btnVibro", "tap btnStart");
         Assert.True(Play.Logged("[vibrate]"));
         Assert.False(Play.Logged("[sound] click"));
+        Play.Wait(1);
+        Play.Do("crash");
+        Assert.Equal(2, Host.Log.Count(l => l == "[vibrate]"));
     }
 
     [Fact]
@@ -260,6 +270,7 @@ public class FlowTests
         Play.Do("tap btnShare");
         Assert.True(Play.Open("sharePreview"));
         Assert.True(Play.Open("shareLocker"));
+        Assert.Equal("btnRestart does not answer now", Play.Do("tap btnRestart"));
         Play.Wait(1);
         Assert.True(Play.Logged("[share] screen 1080x1920"));
         Assert.False(Play.Open("shareLocker"));
