@@ -167,6 +167,9 @@ public class RuleTests
         Play.Wait(2.3f);
         Assert.True(Play.Open("btnRestart"));
         Assert.Equal("btnRestart does not answer now", Play.Do("tap btnRestart"));
+        Input.keyDown = KeyCode.Escape;
+        Play.Wait(0.1f);
+        Assert.Same(first, GameScene.Current);
         Play.Wait(1);
         Input.keyDown = KeyCode.Escape;
         Play.Wait(0.1f);
