@@ -184,11 +184,14 @@ public class PartsTests
     public void UtilitiesShuffleJoinConvertWaitAndOverlap()
     {
         Play.Returning();
+        UnityEngine.Random.InitState(1);
         int[] numbers = Enumerable.Range(0, 20).ToArray();
         ArrayUtil.ShuffleArray(numbers);
+        Assert.NotEqual(Enumerable.Range(0, 20), numbers);
         Assert.Equal(Enumerable.Range(0, 20), numbers.OrderBy(n => n));
         var list = Enumerable.Range(0, 20).ToList();
         ArrayUtil.shuffleList(list);
+        Assert.NotEqual(Enumerable.Range(0, 20), list);
         Assert.Equal(Enumerable.Range(0, 20), list.OrderBy(n => n));
         Assert.Equal("1,2,3", ArrayUtil.IntToString(new[] { 1, 2, 3 }));
         Assert.Equal(string.Empty, ArrayUtil.IntToString(new int[0]));
@@ -203,8 +206,14 @@ public class PartsTests
         while (wait.MoveNext()) { frames++; Play.Wait(0.1f); }
         Time.timeScale = 1;
         Assert.InRange(frames, 5, 6);
-        Play.Do("tap btnShop");
-        BoxCollider2D box = Play.Find("list").GetComponent<BoxCollider2D>();
-        Assert.Contains(box, PhysicUtil.OverlapAreaAll(box));
+        BoxCollider2D area = new GameObject("area").AddComponent<BoxCollider2D>();
+        area.size = new Vector2(4, 4);
+        BoxCollider2D inside = new GameObject("inside").AddComponent<BoxCollider2D>();
+        inside.transform.position = new Vector3(2, -2, 0);
+        BoxCollider2D outside = new GameObject("outside").AddComponent<BoxCollider2D>();
+        outside.transform.position = new Vector3(3, 0, 0);
+        Collider2D[] found = PhysicUtil.OverlapAreaAll(area);
+        Assert.Contains(inside, found);
+        Assert.DoesNotContain(outside, found);
     }
 }
