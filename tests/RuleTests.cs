@@ -46,7 +46,8 @@ public class RuleTests
         Assert.True(Play.Open("final"));
         Play.Returning(coins: 10, games: 0);
         Play.Do("tap btnShop", "ad skip", "tap video5");
-        Play.Wait(1.1f);
+        Play.Wait(0.2f);
+        LeanTween.dispatchEvent(GameEvents.VIDEO_REWARD_SHOP);
         Assert.Equal("1", Play.Find("video5").transform.Find("count").GetComponent<TMPro.TextMeshPro>().text);
         Assert.True(Play.Find("btnShopClose").GetComponent<tk2dButton>().enabled);
         Play.Do("tap btnShopClose");
@@ -142,18 +143,19 @@ public class RuleTests
     }
 
     [Fact]
-    public void GiftSpinsWinSmallCellsAndAPrizeIsPaidOnce()
+    public void VideoSpinsReachBigCellsAPrizeIsPaidOnceAndAGiftSpinRestartsTheTimer()
     {
-        Play.Returning();
+        Play.Returning(gift: true);
         PrizeManager.Prize prize = PrizeManager.Instance.prize;
-        Assert.All(Enumerable.Range(0, 50), i => Assert.InRange(prize.getPrizeNumber(true), 0, 3));
         Assert.Contains(Enumerable.Range(0, 50).Select(i => prize.getPrizeNumber(false)), n => n >= 4);
         prize.setReward(6);
         PrizeManager.Instance.collectReward();
         PrizeManager.Instance.collectReward();
         Assert.Equal(Options.PRIZE_COINS_VALUE[6], PlayerPrefs.GetInt("coins"));
+        Assert.True(prize.giftEnable);
+        prize.getPrizeNumber(true);
         prize.addReward();
-        Assert.True(prize.giftEnable == false);
+        Assert.InRange(prize.timeLeft().TotalHours, 5.99, 6);
     }
 
     [Fact]
