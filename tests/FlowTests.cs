@@ -65,7 +65,7 @@ public class FlowTests
     }
 
     [Fact]
-    public void GiftWheelPaysASmallCellAndRestartsTheTimer()
+    public void GiftWheelPaysASmallCellRestartsTheTimerAndTheGamePlaysOn()
     {
         Play.Returning(games: 0, gift: true);
         HZIncentivizedAd.Ready = false;
@@ -77,16 +77,6 @@ public class FlowTests
         Assert.StartsWith("05:59", Play.Text("lblTimer"));
         Play.Do("tap btnRestart");
         Assert.True(Play.Open("startMenu"));
-    }
-
-    [Fact]
-    public void RestartAfterTheFinalScreenPlaysASecondGame()
-    {
-        Play.Returning(games: 0, gift: true);
-        HZIncentivizedAd.Ready = false;
-        Play.Lose(1);
-        Play.ClaimPrize();
-        Play.Do("tap btnRestart");
         Play.Wait(3);
         Play.Do("tap btnStart");
         Play.Wait(1);
