@@ -79,8 +79,8 @@ public class MinigameProgress : MonoBehaviour
     private void playShine()
     {
         shineAnim.Play(true);
-        // Plays again every second for as long as the object lives.
-        LeanTween.delayedCall(1f, playShine);
+        // Plays again every second for as long as the object lives: the call is bound to it.
+        LeanTween.delayedCall(gameObject, 1f, playShine);
     }
 
     private void setProgress(int l)

@@ -166,7 +166,8 @@ public static class LeanTween
         d.onUpdateFloat = callback;
         return d;
     }
-    public static LTDescr delayedCall(float delay, Action callback) { return Add(null, TweenAction.CALLBACK, Vector3.zero, delay).setOnComplete(callback); }
+    public static LTDescr delayedCall(float delay, Action callback) { return delayedCall(null, delay, callback); }
+    public static LTDescr delayedCall(GameObject go, float delay, Action callback) { return Add(go, TweenAction.CALLBACK, Vector3.zero, delay).setOnComplete(callback); }
 
     public static void cancel(GameObject go) { tweens.RemoveAll(d => ReferenceEquals(d.trans, go.transform)); }
 

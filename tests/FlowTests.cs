@@ -41,9 +41,13 @@ public class FlowTests
         Play.Lose(10);
         Assert.Equal(100, Play.Find("starAnim").GetComponent<FTRuntime.SwfClip>().currentFrame);
         Assert.True(Play.Logged("[sound] zapolnenie_zvezdy"));
+        FTRuntime.SwfClipController shine = Play.Find("shine").GetComponent<FTRuntime.SwfClipController>();
         Play.Do("tap btnStar");
         Play.Wait(0.1f);
         Assert.NotSame(first, GameScene.Current);
+        shine.isPlaying = false;
+        Play.Wait(1.5f);
+        Assert.False(shine.isPlaying);
         Assert.Equal(0, PlayerPrefs.GetInt("minigame_score"));
         Assert.True(GameModel.GetInstance().isMinigame);
     }
