@@ -19,8 +19,9 @@ public class JumpAnimation : MonoBehaviour {
 				setEase(LeanTweenType.punch).setDelay(delay).setOnComplete(doAnimation).setIgnoreTimeScale(true);
 		}
 		if (deltaX != 0) {
+			// Where the y punch runs too, its completion alone starts the next round.
 			LeanTween.moveLocalX(gameObject, this.transform.localPosition.x + deltaX, time).
-				setEase(LeanTweenType.punch).setDelay(delay).setOnComplete(doAnimation).setIgnoreTimeScale(true);
+				setEase(LeanTweenType.punch).setDelay(delay).setOnComplete(deltaY == 0 ? doAnimation : (System.Action)null).setIgnoreTimeScale(true);
 		}
 	}
 	

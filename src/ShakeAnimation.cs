@@ -7,7 +7,7 @@ public class ShakeAnimation : MonoBehaviour {
 
 	public void play() {
 		float val = transform.localPosition.x;
-		LeanTween.moveLocalZ(gameObject, val, 0.25f).
+		LeanTween.moveLocalX(gameObject, val + 0.2f, 0.25f).
 			setEase(LeanTweenType.punch).setOnComplete(complete);
 	}
 

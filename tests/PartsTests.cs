@@ -45,17 +45,18 @@ public class PartsTests
         float z = Play.Find("rays").transform.localEulerAngles.z;
         Assert.InRange(Mathf.Abs(z), 20f, 30f);
         GameObject jump = new GameObject("jump");
-        jump.AddComponent<JumpAnimation>();
+        jump.AddComponent<JumpAnimation>().deltaX = 0.5f;
         Play.Wait(1.1f);
         Assert.True(jump.transform.localPosition.y > 0.1f);
         Play.Wait(0.5f);
         Assert.Equal(0f, jump.transform.localPosition.y, 2);
         Transform coins = Play.Find("lblCoins").transform;
+        float x = coins.localPosition.x;
         coins.GetComponent<ShakeAnimation>().play();
         Play.Wait(0.1f);
-        Assert.True(coins.localPosition.z < -0.5f);
+        Assert.True(Mathf.Abs(coins.localPosition.x - x) > 0.05f);
         Play.Wait(0.2f);
-        Assert.Equal(0f, coins.localPosition.z);
+        Assert.Equal(x, coins.localPosition.x);
         Assert.Equal(0.2f, Play.Find("bgColor").GetComponent<tk2dSprite>().color.r, 1);
         Play.Wait(7);
         FTRuntime.SwfClipController sun = Play.Find("sun").GetComponent<FTRuntime.SwfClipController>();
@@ -66,6 +67,7 @@ public class PartsTests
         Play.Wait(0.5f);
         Time.timeScale = 1;
         Assert.Equal(0.5f, particles.time, 2);
+        Assert.Equal(0f, jump.transform.localPosition.y);
     }
 
     [Fact]
