@@ -15,6 +15,7 @@ public class NewBallPopup : MonoBehaviour {
 	private Transform anim;
 	private Transform staticCard;
 	private Transform staticCardOff;
+	private Vector3 animPosition;
 	private WorldBehaviour.BallStruct ballStruct;
 
 	private bool changeColor;
@@ -23,7 +24,7 @@ public class NewBallPopup : MonoBehaviour {
 	private Color c2;
 
 	void Awake () {
-		
+		animPosition = card.transform.Find ("card").localPosition;
 
 	}
 
@@ -74,8 +75,11 @@ public class NewBallPopup : MonoBehaviour {
 
 		// Static skins cross-fade a grey card into the coloured one; animated skins play a clip
 		// instead.
+		// Each kind turns its own cards back on, since the popup may have shown the other kind before.
 		if (ballStruct.isStatic) {
 			anim.gameObject.SetActive (false);
+			staticCard.gameObject.SetActive (true);
+			staticCardOff.gameObject.SetActive (true);
 			statCard.SetSprite ("card"+ballStruct.skin);
 			statCard.color = new Color (1, 1, 1, 0);
 
@@ -95,12 +99,12 @@ public class NewBallPopup : MonoBehaviour {
 			});
 		} else {
 			anim.GetComponent<FTRuntime.SwfClip> ().clip = ballStruct.card;
-			Vector3 l = anim.localPosition;
+			Vector3 l = animPosition;
 			l.x += ballStruct.offset.x;
 			l.y += ballStruct.offset.y;
-			// The offset is added to the current position, so each call to show shifts the clip
-			// further.
+			// The offset is added to the clip's place in the editor, so each show puts it at the same spot.
 			anim.localPosition = l;
+			anim.gameObject.SetActive (true);
 			staticCard.gameObject.SetActive (false);
 			staticCardOff.gameObject.SetActive (false);
 			card.GetComponent<tk2dSprite> ().color = ballStruct.color;

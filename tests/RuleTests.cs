@@ -129,6 +129,38 @@ public class RuleTests
     }
 
     [Fact]
+    public void NewBallPopupShownAgainShowsEachBallsOwnCardInPlace()
+    {
+        // Ball 7, the daily ball, is animated; of the balls left to buy, 9 is static and 10 animated.
+        Play.Start(new (string, object)[] { ("tutorial", 1), ("coins", 200), ("daily_date", System.DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd")), ("daily_index", 4) }
+            .Concat(Enumerable.Range(1, 29).Where(i => i != 7 && i != 9 && i != 10).Select(i => ("char" + i, (object)1))).ToArray());
+        Transform card = Play.Find("newBallPopup").transform.Find("card");
+        void Shows(int id)
+        {
+            WorldBehaviour.BallStruct ball = WorldBehaviour.Instance.getSkin(id);
+            Assert.Equal(!ball.isStatic, card.Find("card").gameObject.activeSelf);
+            Assert.Equal(ball.isStatic, card.Find("staticcard").gameObject.activeSelf);
+            Assert.True(ball.isStatic || Mathf.Abs(card.Find("card").localPosition.x - ball.offset.x) < 0.001f);
+        }
+        Play.Do("tap btnCollect");
+        Shows(7);
+        Play.Wait(3);
+        Play.Do("tap btnNewBallClose");
+        Play.Lose(1);
+        Play.ClaimPrize();
+        Play.Do("tap btnNewBall");
+        int first = PrefsManager.isCharOpen(9) ? 9 : 10;
+        Shows(first);
+        Play.Wait(3);
+        Play.Do("tap btnNewBallClose");
+        Play.Wait(3);
+        Play.Do("tap btnNextBall", "tap btnYes");
+        Play.Wait(3);
+        Play.Do("tap btnNewBall");
+        Shows(19 - first);
+    }
+
+    [Fact]
     public void DailyIndexStepsAfterYesterdayUpToTheLastAndElseStartsOver()
     {
         string Day(int offset) => System.DateTime.Today.AddDays(offset).ToString("yyyy-MM-dd");
