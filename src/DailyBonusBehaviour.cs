@@ -51,6 +51,7 @@ public class DailyBonusBehaviour : MonoBehaviour
 
     private void close()
     {
+        coinAnim.AnimationComplete -= close;
         gameObject.SetActive(false);
         newballPopup.gameObject.SetActive(false);
         LeanTween.dispatchEvent(GameEvents.COLLECT_DAILY_BONUS);
@@ -67,7 +68,7 @@ public class DailyBonusBehaviour : MonoBehaviour
         else
         {
             coinAnim.gameObject.SetActive(true);
-            // Adds a handler on every collect; each one calls close when the animation finishes.
+            // Calls close when the animation finishes; close unhooks itself, so a later collect calls it once.
             coinAnim.AnimationComplete += close;
             coinAnim.show(DailyBonusManager.REWARD[currentBonus]);
         }

@@ -69,7 +69,7 @@ public static class LeanTweenExtension
             // scale y
             case TweenAction.SCALE_Y:
                 {
-                    ltdescr.setFrom(sprite.scale);
+                    ltdescr.setFrom(new Vector3(sprite.scale.y, 0, 0));
                     ltdescr.setOnUpdate((float scale, object tk2dspr) =>
                     {
                         ((tk2dBaseSprite)tk2dspr).scale = new Vector3(sprite.scale.x, scale, sprite.scale.z);
@@ -79,7 +79,7 @@ public static class LeanTweenExtension
             // scale z
             case TweenAction.SCALE_Z:
                 {
-                    ltdescr.setFrom(sprite.scale);
+                    ltdescr.setFrom(new Vector3(sprite.scale.z, 0, 0));
                     ltdescr.setOnUpdate((float scale, object tk2dspr) =>
                     {
                         ((tk2dBaseSprite)tk2dspr).scale = new Vector3(sprite.scale.x, sprite.scale.y, scale);

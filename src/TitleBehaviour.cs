@@ -12,8 +12,8 @@ public class TitleBehaviour : MonoBehaviour
 
     public void showTitle()
     {
-        // Only the last letter's completion triggers a random rotation, so one finished intro
-        // animation sets off each new one.
+        // Only the last letter's completion triggers the first random rotation, so one finished
+        // intro animation sets off the chain; each rotated letter's completion then sets off the next.
         letters[letters.Length - 1].AnimationCompleted += randomRotation;
         for (int i = 0, imax = letters.Length; i < imax; i++)
         {
@@ -30,6 +30,8 @@ public class TitleBehaviour : MonoBehaviour
     private void randomRotation(tk2dSpriteAnimator arg1, tk2dSpriteAnimationClip arg2)
     {
         tk2dUISpriteAnimator anim = letters[UnityEngine.Random.Range(0, letters.Length)];
+        anim.AnimationCompleted -= randomRotation;
+        anim.AnimationCompleted += randomRotation;
         // Plays the clip named after the letter's default clip with "full" appended; that clip
         // must exist.
         anim.Play(anim.DefaultClip.name + "full");
