@@ -14,6 +14,8 @@ public class TitleBehaviour : MonoBehaviour
     {
         // Only the last letter's completion triggers the first random rotation, so one finished
         // intro animation sets off the chain; each rotated letter's completion then sets off the next.
+        // Unhooked first: both Start and the start menu show the title.
+        letters[letters.Length - 1].AnimationCompleted -= randomRotation;
         letters[letters.Length - 1].AnimationCompleted += randomRotation;
         for (int i = 0, imax = letters.Length; i < imax; i++)
         {
