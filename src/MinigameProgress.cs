@@ -64,9 +64,9 @@ public class MinigameProgress : MonoBehaviour
     private void pulseButton()
     {
         btnStart.SetActive(true);
-        Transform fentedor = btnStart.transform.Find("Sprite0");
-        SpriteUtil.setScaleXY(fentedor, 0f, 0f);
-        LeanTween.scale(fentedor.gameObject, Vector3.one, 0.5f).setDelay(0.5f).setEase(LeanTweenType.easeOutBack).setOnComplete(() =>
+        Transform starSprite = btnStart.transform.Find("Sprite0");
+        SpriteUtil.setScaleXY(starSprite, 0f, 0f);
+        LeanTween.scale(starSprite.gameObject, Vector3.one, 0.5f).setDelay(0.5f).setEase(LeanTweenType.easeOutBack).setOnComplete(() =>
         {
             GetComponent<PulseAnimation>().enabled = true;
         });

@@ -20,7 +20,7 @@ public class Player : MonoBehaviour {
 		}
 	}
 
-	public void resteDistance(){
+	public void resetDistance(){
 		distance = 0;
 	}
 

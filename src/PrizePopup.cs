@@ -84,8 +84,8 @@ public class PrizePopup : MonoBehaviour {
 	/// <summary>
 	/// Must set firstRun before activating, as OnEnable reads it when picking the prize.
 	/// </summary>
-	public void show(bool firsRun){
-		prizeList.firstRun = firsRun;
+	public void show(bool firstRun){
+		prizeList.firstRun = firstRun;
 		gameObject.SetActive (true);
 		particle.gameObject.SetActive (false);
 		SpriteUtil.setXY (lblCoins.transform, 0.34f, 0);

@@ -8,14 +8,14 @@ public class StartAnimation : MonoBehaviour {
 	public GameObject btnStart;
 	public TitleBehaviour title;
 	private float shopY;
-	private float setY;
+	private float settingsY;
 	private float startX;
 
 	// Use this for initialization
 	void Start () {
 	}
 	public void showAnimation(){
-		shopY=btnShop.transform.localPosition.y;setY=btnSettings.transform.localPosition.y;startX=btnStart.transform.localPosition.x;
+		shopY=btnShop.transform.localPosition.y;settingsY=btnSettings.transform.localPosition.y;startX=btnStart.transform.localPosition.x;
 		btnShop.transform.Translate(0, -4, 0);btnSettings.transform.Translate(0, -4, 0);
 		btnStart.transform.Translate(-5, 0, 0);
 		
@@ -24,7 +24,7 @@ public class StartAnimation : MonoBehaviour {
 		float d= 0.5f;
 		float ease=0.5f;
 		LeanTween.moveLocalY(btnShop, shopY, 0.5f).setDelay(d+ease).setEase(LeanTweenType.easeOutBack);
-		LeanTween.moveLocalY(btnSettings, setY, 0.5f).setDelay(1.25f*d+ease).setEase(LeanTweenType.easeOutBack);
+		LeanTween.moveLocalY(btnSettings, settingsY, 0.5f).setDelay(1.25f*d+ease).setEase(LeanTweenType.easeOutBack);
 		LeanTween.moveLocalX(btnStart, startX, 0.5f).setDelay(2*d+ease).setEase(LeanTweenType.easeOutBack);
 		
 		

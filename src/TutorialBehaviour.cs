@@ -48,7 +48,7 @@ public class TutorialBehaviour : MonoBehaviour {
 		GUIManager.Instance.lblScore.GetComponent<ScoreLabel>().show();
 	}
 	public void resetDistance(){
-		player.resteDistance();
+		player.resetDistance();
 	}
 	public void show(bool b){
 		this.gameObject.SetActive(b);
