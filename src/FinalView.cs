@@ -126,9 +126,9 @@ public class FinalView : MonoBehaviour
 
     private void closePrize(LTEvent _event)
     {
-        // Only data equal to 1 ends the wait and restores the buttons; other values keep the
-        // listeners.
-        if ((int)_event.data == 1)
+        // Only the prize video's result ends the wait and restores the buttons; other flows' results
+        // keep the listeners.
+        if ((int)_event.data == (int)GameModel.RESULT_VIDEOREWARD.PRIZE_INCOMPLETE)
         {
             LeanTween.removeListener(GameEvents.VIDEO_REWARD_PRIZE, openPrize);
             LeanTween.removeListener(GameEvents.VIDEO_REWARD_INCOMPLETE, closePrize);

@@ -58,9 +58,9 @@ public class VideoAdBehaviour : MonoBehaviour {
 	}
 
 	private void skipMoney(LTEvent _event){
-		// Only data value 2 counts as a skip that restores the UI; other values leave listeners in
-		// place.
-		if((int)_event.data == 2){
+		// Only the coin video's result counts as a skip that restores the UI; other flows' results
+		// leave listeners in place.
+		if((int)_event.data == (int)GameModel.RESULT_VIDEOREWARD.REWARD_INCOMPLETE){
 			LeanTween.removeListener(GameEvents.VIDEO_REWARD, showMoney);
 			LeanTween.removeListener(GameEvents.VIDEO_REWARD_INCOMPLETE, skipMoney);
 			SpriteUtil.enableUI (true);
