@@ -11,8 +11,7 @@ public class ColorUtil {
 	//преобразует цвет в строку
 	public static string colorToHex(Color32 color) {
 		// Alpha is dropped: (255,128,0) gives "FF8000".
-		string hex = color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2");
-		return hex;
+		return color.r.ToString("X2") + color.g.ToString("X2") + color.b.ToString("X2");
 	}
 	
 	//преобразует строку в цвет

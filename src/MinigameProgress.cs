@@ -27,8 +27,7 @@ public class MinigameProgress : MonoBehaviour
         {
             game.scoreForMinigame += game.Score;
             // The total is turned into a 0 to 100 frame; for example 150 points gives frame 75.
-            int newScale = Mathf.RoundToInt(Mathf.Clamp((float)game.scoreForMinigame / 200f, 0f, 1f) * 100);
-            scale = newScale;
+            scale = Mathf.RoundToInt(Mathf.Clamp(game.scoreForMinigame / 200f, 0f, 1f) * 100);
             state = PROGRESS_UP;
             // Covers the gap in about 30 frames; for example a rise from 20 to 75 moves 2 frames
             // each time.
@@ -90,7 +89,7 @@ public class MinigameProgress : MonoBehaviour
 
     private void Start()
     {
-        int percent = Mathf.RoundToInt(Mathf.Clamp((float)game.scoreForMinigame / 200f, 0f, 1f) * 100f);
+        int percent = Mathf.RoundToInt(Mathf.Clamp(game.scoreForMinigame / 200f, 0f, 1f) * 100f);
         setProgress(percent);
         // A full meter offers the star straight away when the screen loads.
         if (percent >= 100f)

@@ -43,67 +43,55 @@ public class ScreenManager : MonoBehaviour {
 	/// Screen z is 0, so the x and y are the screen edges only for an orthographic camera.
 	/// </summary>
 	public static Vector3 getScreenTopLeft() {
-		Vector3 vList;
-		vList = new Vector3(0, Screen.height, 0);
-		Vector3 screenLB = Cam.ScreenToWorldPoint(vList);
-		return screenLB;
+		return Cam.ScreenToWorldPoint(new Vector3(0, Screen.height, 0));
 	}
 	
 	public static Vector3 getScreenBottomRight() {
-		Vector3 vList;
-		vList = new Vector3(Screen.width, 0, 0);
-		Vector3 screenLB = Cam.ScreenToWorldPoint(vList);
-		return screenLB;
+		return Cam.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0));
 	}
 	
 	/// <summary>
 	/// Puts the collider's lower edge dy above the screen bottom; x and z stay as they were.
 	/// </summary>
 	public static void alignBottom(Transform t, float dx, float dy) {
-		Vector3 vList;
-		vList = new Vector3(Screen.width, 0, 0);
-		Vector3 screenLB = Cam.ScreenToWorldPoint(vList);
+		Vector3 corner = Cam.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0));
 		
 		Bounds b = getBounds(t);
 		
 		// Extents are half the collider size, so the centre sits one half-height in from the edge.
-		screenLB.y += b.extents.y + dy;
+		corner.y += b.extents.y + dy;
 		
 		
-		screenLB.x = t.localPosition.x;
-		screenLB.z = t.localPosition.z;
+		corner.x = t.localPosition.x;
+		corner.z = t.localPosition.z;
 		
-		t.localPosition = screenLB;
+		t.localPosition = corner;
 	}
 	public static void alignBottomRight(Transform t, float dx, float dy) {
-		Vector3 vList;
-		vList = new Vector3(Screen.width, 0, 0);
-		Vector3 screenLB = Cam.ScreenToWorldPoint(vList);
+		Vector3 corner = Cam.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0));
 		
 		Bounds b = getBounds(t);
 		
-		screenLB.y += b.extents.y + dy;
+		corner.y += b.extents.y + dy;
 		// E.g. corner x 5, extent 1 and dx 0.04 give x 3.96.
-		screenLB.x -= b.extents.x + dx;
+		corner.x -= b.extents.x + dx;
 		
 		// World z and world position here, while the top aligns use local ones.
-		screenLB.z = t.position.z;
+		corner.z = t.position.z;
 		
-		t.position = screenLB;
+		t.position = corner;
 	}
 	public static void alignBottomLeft(Transform t, float dx, float dy) {
-		Vector3 vList;
-		vList = new Vector3(0, 0, 0);
-		Vector3 screenLB = Cam.ScreenToWorldPoint(vList);
+		Vector3 corner = Cam.ScreenToWorldPoint(new Vector3(0, 0, 0));
 		
 		Bounds b = getBounds(t);
 		
-		screenLB.y += b.extents.y + dy;
-		screenLB.x += b.extents.x + dx;
+		corner.y += b.extents.y + dy;
+		corner.x += b.extents.x + dx;
 		
-		screenLB.z = t.position.z;
+		corner.z = t.position.z;
 		
-		t.position = screenLB;
+		t.position = corner;
 	}
 	
 	/// <summary>
@@ -123,75 +111,65 @@ public class ScreenManager : MonoBehaviour {
 	/// rotation or scale.
 	/// </summary>
 	public static void alignTop(Transform t, float dx, float dy) {
-		Vector3 vList;
-		vList = new Vector3(Screen.width, Screen.height, 0);
-		Vector3 screenLB = Cam.ScreenToWorldPoint(vList);
+		Vector3 corner = Cam.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
 		
 		Bounds b = getBounds(t);
 		
-		screenLB.y -= b.extents.y + dy;
+		corner.y -= b.extents.y + dy;
 		// dx is an absolute x here, not an offset from an edge.
-		screenLB.x = dx;
+		corner.x = dx;
 		
-		screenLB.z = t.localPosition.z;
+		corner.z = t.localPosition.z;
 		
-		t.localPosition = screenLB;
+		t.localPosition = corner;
 	}
 	public static void alignTopRight(Transform t, float dx, float dy) {
-		Vector3 vList;
-		vList = new Vector3(Screen.width, Screen.height, 0);
-		Vector3 screenLB = Cam.ScreenToWorldPoint(vList);
+		Vector3 corner = Cam.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
 		
 		Bounds b = getBounds(t);
 		
-		screenLB.y -= b.extents.y + dy;
-		screenLB.x -= b.extents.x + dx;
+		corner.y -= b.extents.y + dy;
+		corner.x -= b.extents.x + dx;
 		
-		screenLB.z = t.localPosition.z;
+		corner.z = t.localPosition.z;
 		
-		t.localPosition = screenLB;
+		t.localPosition = corner;
 	}
 	public static void alignTopLeft(Transform t, float dx, float dy) {
-		Vector3 vList;
-		vList = new Vector3(0, Screen.height, 0);
-		Vector3 screenLB = Cam.ScreenToWorldPoint(vList);
+		Vector3 corner = Cam.ScreenToWorldPoint(new Vector3(0, Screen.height, 0));
 		Bounds b = getBounds(t);
 		
-		screenLB.y -= b.extents.y + dy;
-		screenLB.x += b.extents.x + dx;
+		corner.y -= b.extents.y + dy;
+		corner.x += b.extents.x + dx;
 		
-		screenLB.z = t.localPosition.z;
+		corner.z = t.localPosition.z;
 		
-		t.localPosition = screenLB;
+		t.localPosition = corner;
 	}
 	
 	public static void alignRight(Transform t, float dx, float dy) {
-		Vector3 vList;
-		vList = new Vector3(Screen.width, Screen.height, 0);
-		Vector3 screenLB = Cam.ScreenToWorldPoint(vList);
+		Vector3 corner = Cam.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));
 		Bounds b = getBounds(t);
 		
 		// y is dy below the top edge, measured to the centre with no half-height allowance.
-		screenLB.y -= dy;
-		screenLB.x -= b.extents.x + dx;
+		corner.y -= dy;
+		corner.x -= b.extents.x + dx;
 		
-		screenLB.z = t.position.z; 
+		corner.z = t.position.z; 
 		
-		t.localPosition = screenLB;
+		t.localPosition = corner;
 	}
 	
 	public static void alignLeft(Transform t, float dx, float dy) {
-		Vector3 vList;
-		vList = new Vector3(0, Screen.height, 0);
-		Vector3 screenLB = Cam.ScreenToWorldPoint(vList);
+		Vector3 corner = Cam.ScreenToWorldPoint(new Vector3(0, Screen.height, 0));
 		Bounds b = getBounds(t);
 		
-		screenLB.y -= dy;
-		screenLB.x += b.extents.x + dx;
+		corner.y -= dy;
+		corner.x += b.extents.x + dx;
 		
-		screenLB.z = t.position.z; 
+		corner.z = t.position.z; 
 		
-		t.localPosition = screenLB;
+		t.localPosition = corner;
 	}
 	
 	/// <summary>
