@@ -4,7 +4,7 @@ using UnityEngine;
 using VoxelBusters.NativePlugins;
 using Xunit;
 
-// One test a job, played through the example's scene and commands.
+// The game's flows, each played through the example's scene and commands.
 public class FlowTests
 {
     [Fact]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The jobs of the game's smaller parts, each through the scene that holds it.
+// The game's smaller parts, each through the scene that holds it.
 public class PartsTests
 {
     [Fact]

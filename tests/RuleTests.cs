@@ -3,7 +3,7 @@ using Heyzap;
 using UnityEngine;
 using Xunit;
 
-// The rules, branches and error paths that the jobs rest on.
+// The rules, branches and error paths that the game's flows rest on.
 public class RuleTests
 {
     private static void Crash(int rings = 1)
